@@ -1,0 +1,53 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Same as the plain cube, but reports through CubeGunDamage.
+/// </summary>
+public class CubeGunCollision : MonoBehaviour {
+
+
+	private GameControl gameControl;
+
+	public GameObject explosion;
+
+	private bool collided;
+
+
+	
+	// Use this for initialization
+	void Start () {
+		gameControl = FindObjectOfType<GameControl> ();
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+
+
+	void OnCollisionEnter(Collision collider)
+	{
+		if (collider.gameObject.tag == "Player" && !collided)
+		{
+				// check if player is below the cube
+				if (collider.transform.position.y < 1.5f)
+				{
+					// Set before damage so a second contact in the same frame cannot damage twice.
+					collided = true;
+					gameControl.CubeGunDamage ();
+					gameControl.ShakeCamera (0.1f, 0.1f);
+					GameObject effect;
+					effect = (GameObject)Instantiate (explosion, transform.position, explosion.transform.rotation);
+					Destroy (this.gameObject);
+				}
+
+		}
+	}
+
+
+
+
+}
