@@ -20,7 +20,7 @@ public class BackgroundScroller : MonoBehaviour {
 		// seconds.
 		if (Time.timeScale != 0) {	// check game not paused
 			offsetX = offsetX + 0.00012f;
-			offsetY = offsetX + 0.00011f;
+			offsetY = offsetY + 0.00011f;
 			// Wrapping at 1 keeps the offset bounded.
 			if (offsetX >= 1) {
 				offsetX = 0;

@@ -146,8 +146,8 @@ public class ControlsEnergy : MonoBehaviour {
 
 		if (tutorMaster.redLandtutor){
 
-			// Passing z 21 for the first time completes the red stage; redLandtouch is set here,
-			// not on landing.
+			// Passing z 21 without landing on the red zone completes the red stage; a landing sets
+			// redLandtouch (TutorialMaster.RedLandDamage) and sends the ball back instead.
 			if(player.position.z > 21.0f && !tutorMaster.redLandtouch){
 				tutorMaster.redLandtouch = true;
 				tutorMaster.doneEnergyTutor = true;

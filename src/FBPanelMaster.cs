@@ -279,7 +279,7 @@ void Update(){
 		message.text = "Getting Scores...";
 		message.gameObject.SetActive (true);
 		canLogOutGetScore = false;
-		FB.API ("/app/scores/fields=score,user.limit(30)", HttpMethod.GET, GetScore);
+		FB.API ("/app/scores?fields=score,user.limit(30)", HttpMethod.GET, GetScore);
 	}
 
 
@@ -444,6 +444,19 @@ void Update(){
 		StartCoroutine("DisplayMessgae");
 		isSharingprocessing = false;
 		canLogOutSharing = true;
+	}
+
+	/// <summary>
+	/// Waits a frame so the leaderboard is drawn, then posts the screen to the user's photos.
+	/// </summary>
+	IEnumerator ShareImageShot(){
+		yield return null;
+		Texture2D sh= new Texture2D(Screen.width,Screen.height, TextureFormat.RGB24,true);
+		sh.ReadPixels(new Rect(0,0,Screen.width,Screen.height),0,0);
+		sh.Apply();
+		WWWForm form = new WWWForm();
+		form.AddBinaryData("image", sh.EncodeToPNG(), "LeaderBoards.png");
+		FB.API ("/me/photos", HttpMethod.POST, ImageShareCallback, form);
 	}
 
 	//-------------------------------------------------------------------

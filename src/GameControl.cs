@@ -121,6 +121,8 @@ public class GameControl : MonoBehaviour {
         collisions = 0;
         pits = 0;
         jumps = 0;
+        dashes = 0;
+        dashesPoints = 0;
 
 		
 
@@ -267,7 +269,43 @@ public class GameControl : MonoBehaviour {
 
         SourceMainMenuMusic.Stop();
 
+        SaveStats();
+
         StartCoroutine("EndofGame");
+    }
+
+    /// <summary>
+    /// Adds this run to the lifetime stats that StatsPanel shows, and keeps the score as the high
+    /// score when there is none yet or it is beaten.
+    /// </summary>
+    void SaveStats()
+    {
+        AddStat("_TGames", 1);
+        AddStat("_TScore", score);
+        AddStat("_TBLands", blueLands);
+        AddStat("_TRLands", redLands);
+        AddStat("_TTNTs", tnts);
+        AddStat("_TBullets", bulletHits);
+        AddStat("_TCollisions", collisions);
+        AddStat("_TPits", pits);
+        AddStat("_TDashes", dashes);
+
+        if (previousHS == "-" || score > int.Parse(previousHS))
+        {
+            previousHS = score.ToString();
+            prefs.SetString("_HS", previousHS);
+        }
+    }
+
+    // A stored -1 means never recorded and counts as 0.
+    void AddStat(string key, int amount)
+    {
+        int stored = prefs.GetInt(key, -1);
+        if (stored == -1)
+        {
+            stored = 0;
+        }
+        prefs.setInt(key, stored + amount);
     }
 
     IEnumerator EndofGame()
@@ -435,12 +473,6 @@ public class GameControl : MonoBehaviour {
         }
 
         yield return new WaitForSeconds(1f);
-
-        // Once hard mode is reached the loop stops, and speed stays where it is.
-        if (mode == Mode.hard)
-        {
-            yield break;
-        }
 
         StartCoroutine("GameSpeed");
 		}

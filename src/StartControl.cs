@@ -3,7 +3,6 @@ using System.Collections;
 
 using System.Collections.Generic;
 
-using GrowIntegration;
 using UnityEngine.UI;
 
 public class StartControl : MonoBehaviour {
@@ -68,6 +67,7 @@ public class StartControl : MonoBehaviour {
 	void Start () {
 		
 		previousHS = prefs.GetString("_HS","-");
+		highScore.text = previousHS;
 		whatsnewText = prefs.GetString("_New2o2","YES");
 		
 		RateCount = prefs.GetInt("RateCount",0);
