@@ -213,8 +213,8 @@ public static class Scenes
 		Btn(bottom, "Info", start.Info);
 		Btn(bottom, "Quit", start.QuitPanel);
 		Btn(bottom, "Facebook", fb.OpenFBPanel);
-		fb.loggedInStatus = Txt(bottom, "LoggedIn", "Facebook: logged in", false).gameObject;
-		fb.loggedOutStatus = Txt(bottom, "LoggedOut", "Facebook: logged out").gameObject;
+		fb.loggedInStatus = Txt(ui, "LoggedIn", "Facebook: logged in", false).gameObject;
+		fb.loggedOutStatus = Txt(ui, "LoggedOut", "Facebook: logged out").gameObject;
 		start.loadText = Txt(ui, "LoadText", "Loading...", false).gameObject;
 
 		GameObject settings = start.settingsPanel = Panel(ui, "SettingsPanel");

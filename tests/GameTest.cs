@@ -53,6 +53,13 @@ public abstract class GameTest : IDisposable
 			Engine.Load(scene);
 	}
 
+	/// <summary>The main menu with the first launch's what's-new panel closed.</summary>
+	protected void Menu()
+	{
+		Load("MainMenu");
+		Play("run 0.1", "click WhatsNewBack");
+	}
+
 	protected static T Find<T>() where T : UnityEngine.Object
 	{
 		return UnityEngine.Object.FindObjectOfType<T>();
