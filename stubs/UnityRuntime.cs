@@ -187,6 +187,7 @@ namespace UnityEngine
 		public void SetVector(string name, Vector4 value) { values[name] = value; }
 		public Vector4 GetVector(string name) { object v; return values.TryGetValue(name, out v) ? (Vector4)v : new Vector4(); }
 		public void SetTextureOffset(string name, Vector2 value) { values[name + "_Offset"] = value; }
+		public Vector2 GetTextureOffset(string name) { object v; return values.TryGetValue(name + "_Offset", out v) ? (Vector2)v : new Vector2(); }
 	}
 
 	public class Renderer : Component

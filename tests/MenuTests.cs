@@ -31,6 +31,19 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void PlayLiftsTheCameraShowsLoadingAndStartsTheGame()
+	{
+		Menu();
+		Play("click Play", "run 0.6");
+		Assert.Contains("lift", Obj("Main Camera").GetComponent<Animator>().triggers);
+		Assert.False(Active("MainPanel"));
+		Assert.True(Active("StartFloor"));
+		Assert.True(Active("LoadText"));
+		Play("run 1.7");
+		Assert.Equal("MainGame", Engine.SceneName);
+	}
+
+	[Fact]
 	public void WhatsNewShowsOnTheFirstLaunchAndTheRatePanelEveryTenthUntilNever()
 	{
 		Load("MainMenu");
@@ -81,6 +94,10 @@ public class MenuTests : GameTest
 	{
 		Load("MainGame");
 		Play("run 1");
+		GameControl control = Find<GameControl>();
+		control.fireBoosting = true;
+		control.CubeDamage();
+		control.fireBoosting = false;
 		int first = EndRun(10);
 		Play("run 2.5", "click Restart", "run 2");
 		int second = EndRun(12);
@@ -94,6 +111,7 @@ public class MenuTests : GameTest
 		Assert.Equal(((first + second) / 2).ToString(), Text("StatAverageScore"));
 		Assert.Equal("22", Text("StatRedTiles"));
 		Assert.Equal("-", Text("StatPits"));
+		Assert.Equal("1", Text("StatDashes"));
 
 		Play("click ResetStats", "run 0.6");
 		Assert.Equal("-", Text("StatGames"));
