@@ -175,9 +175,7 @@ namespace UnityEngine
 		internal float resumeTime = -1;
 	}
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
@@ -236,7 +234,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
-		public Quaternion localRotation { get { return lr; } set { lr = value; } }
 		public Vector3 position
 		{
 			get { return parentT == null ? lp : parentT.position + parentT.rotation * lp; }
@@ -247,7 +244,6 @@ namespace UnityEngine
 			get { return parentT == null ? lr : parentT.rotation * lr; }
 			set { lr = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
-		public Transform root { get { return parentT == null ? this : parentT.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
@@ -472,9 +468,6 @@ namespace UnityEngine
 			List<GameObject> all = new List<GameObject>();
 			Tree(root, all);
 			coroutines.RemoveAll(c => all.Contains(c.owner.gameObject));
-			foreach (GameObject go in all)
-				foreach (Component c in go.components.ToList())
-					if (c is MonoBehaviour) Call((MonoBehaviour)c, "OnDisable");
 		}
 
 		/// <summary>

@@ -61,7 +61,7 @@ namespace UnityEngine
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
 	}
 
-	public enum RuntimePlatform { LinuxPlayer, WindowsEditor, Android, IPhonePlayer }
+	public enum RuntimePlatform { LinuxPlayer, Android }
 
 	public static class Application
 	{
@@ -183,7 +183,6 @@ namespace UnityEngine
 		public Material() { }
 		public Material(Material source) { values = new Dictionary<string, object>(source.values); }
 		public void SetColor(string name, Color value) { values[name] = value; }
-		public Color GetColor(string name) { object v; return values.TryGetValue(name, out v) ? (Color)v : new Color(1, 1, 1); }
 		public void SetVector(string name, Vector4 value) { values[name] = value; }
 		public Vector4 GetVector(string name) { object v; return values.TryGetValue(name, out v) ? (Vector4)v : new Vector4(); }
 		public void SetTextureOffset(string name, Vector2 value) { values[name + "_Offset"] = value; }
