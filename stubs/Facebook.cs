@@ -53,9 +53,8 @@ namespace Facebook.Unity
 		const string LocalUserId = "100000000000001";
 		const string LeaderboardQuery = "/app/scores?fields=score,user.limit(30)";
 
-		// Kept for the process: each user's last posted score, and the posted photos.
+		// Kept for the process: the local user's last posted score, and the posted photos.
 		static readonly Dictionary<string, int> scores = new Dictionary<string, int>();
-		static readonly Dictionary<string, string> names = new Dictionary<string, string>();
 		static readonly List<byte[]> photos = new List<byte[]>();
 
 		public static bool IsLoggedIn { get { return AccessToken.CurrentAccessToken != null; } }
@@ -118,11 +117,10 @@ namespace Facebook.Unity
 				&& fields.TryGetValue("score", out score)
 				&& int.TryParse(score, NumberStyles.Integer, CultureInfo.InvariantCulture, out value)) {
 				scores[token.UserId] = value;
-				names[token.UserId] = Environment.UserName;
 				result.RawResult = "{\"success\":true}";
 			} else if (method == HttpMethod.GET && query == LeaderboardQuery) {
 				var rows = scores.OrderByDescending(s => s.Value).Take(30)
-					.Select(s => new { score = s.Value, user = new { id = s.Key, name = names[s.Key] } });
+					.Select(s => new { score = s.Value, user = new { id = s.Key, name = Environment.UserName } });
 				result.RawResult = JsonSerializer.Serialize(new { data = rows });
 			} else if (method == HttpMethod.POST && query == "/me/photos" && form != null) {
 				photos.Add(form.data);

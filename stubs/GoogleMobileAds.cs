@@ -17,12 +17,10 @@ namespace GoogleMobileAds.Api
 
 	public class InterstitialAd
 	{
-		public string adUnitId;
 		bool loaded;
 
 		public InterstitialAd(string adUnitId)
 		{
-			this.adUnitId = adUnitId;
 		}
 
 		public void LoadAd(AdRequest request)

@@ -292,7 +292,7 @@ namespace UnityEngine
 		public static string SceneName;
 		public static bool Quitted;
 
-		public static IEnumerable<GameObject> Objects { get { return objects.Where(o => !o.IsTemplate).ToList(); } }
+		public static IEnumerable<GameObject> Objects { get { return Live(); } }
 		internal static List<GameObject> Live() { return objects.Where(o => !o.destroyed && !o.IsTemplate).ToList(); }
 
 		public static void Register(string sceneName, Action build) { scenes[sceneName] = build; }
