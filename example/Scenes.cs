@@ -383,6 +383,8 @@ public static class Scenes
 		roller.AddComponent<Renderer>();
 		roller.AddComponent<Destroyer>().timeToDestroy = 10;
 		Engine.Prefab(roller);
+		// AddRoller drops rollers only while its object is more than 200 ahead of the ball, so it rides the rig.
+		Obj("RollerDropper", cam.transform.parent.gameObject, new Vector3(0, 0, 250)).AddComponent<AddRoller>().roller = roller.transform;
 		GameObject bullet = Shot<BulletMechanics>("Bullet");
 		GameObject missile = Shot<BulletMechanicsFence>("Missile");
 
@@ -401,7 +403,6 @@ public static class Scenes
 		CurveControl curve = segment.AddComponent<CurveControl>();
 		curve.materials = new Material[] { new Material(), new Material() };
 		curve.gameControl = gc;
-		segment.AddComponent<AddRoller>().roller = roller.transform;
 		CheckFloor check = Obj("CheckFloor", segment).AddComponent<CheckFloor>();
 		CreateBlueLand blueLands = Add<CreateBlueLand>("BlueLands", check.gameObject);
 		blueLands.blueLand = Tile("BlueLand");

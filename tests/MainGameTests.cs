@@ -266,6 +266,21 @@ public class MainGameTests : GameTest
 		Vector2 offset = Obj("Background").GetComponent<Renderer>().material.GetTextureOffset("_MainTex");
 		Assert.Equal(11f / 12f, offset.y / offset.x, 2);
 
+		// A roller drops every 2 s, 200 ahead of the ball at height 29, and is gone 10 s later.
+		GameObject roller = null;
+		for (int i = 0; i < 150 && roller == null; i++)
+		{
+			Play("run 0.02");
+			roller = Engine.Objects.FirstOrDefault(o => o.name == "Roller(Clone)" && o.transform.position.z - Ball.z > 199);
+		}
+		Assert.NotNull(roller);
+		Assert.Equal(200f, roller.transform.position.z - Ball.z, 0);
+		Assert.Equal(29f, roller.transform.position.y);
+		Play("run 9.9");
+		Assert.Contains(roller, Engine.Objects);
+		Play("run 0.2");
+		Assert.DoesNotContain(roller, Engine.Objects);
+
 		Play("run 30");
 		Assert.DoesNotContain(segments[0], Engine.Objects);
 	}
