@@ -369,7 +369,8 @@ public static class Scenes
 		mover.gameSpeed = 1000;
 		gc.fireball = Obj("Fireball", ball, false);
 		Camera cam = CameraRig(ball.transform);
-		gc.cameraShake = cam.transform.parent.gameObject.AddComponent<CameraShake>();
+		GameObject rig = cam.transform.parent.gameObject;
+		gc.cameraShake = rig.AddComponent<CameraShake>();
 		gc.cameraShake.mainCam = cam;
 		Obj("Background").AddComponent<Renderer>().gameObject.AddComponent<BackgroundScroller>();
 		Floor("StartFloor", 2.5f, 10, 25);
@@ -384,7 +385,7 @@ public static class Scenes
 		roller.AddComponent<Destroyer>().timeToDestroy = 10;
 		Engine.Prefab(roller);
 		// AddRoller drops rollers only while its object is more than 200 ahead of the ball, so it rides the rig.
-		Obj("RollerDropper", cam.transform.parent.gameObject, new Vector3(0, 0, 250)).AddComponent<AddRoller>().roller = roller.transform;
+		Obj("RollerDropper", rig, new Vector3(0, 0, 250)).AddComponent<AddRoller>().roller = roller.transform;
 		GameObject bullet = Shot<BulletMechanics>("Bullet");
 		GameObject missile = Shot<BulletMechanicsFence>("Missile");
 
