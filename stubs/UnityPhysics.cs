@@ -88,7 +88,8 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Moves each rigidbody's sphere by its velocity (or to its MovePosition target), keeps frozen
-		/// axes, pushes it out of solid colliders and sends OnCollisionEnter when a contact begins.
+		/// axes, pushes it out of solid colliders to 0.001 inside them (as the engine's solver leaves a
+		/// pressed body) and sends OnCollisionEnter when a contact begins.
 		/// </summary>
 		internal static void Step(float dt)
 		{
@@ -116,17 +117,17 @@ namespace UnityEngine
 						float dist = d.magnitude;
 						if (dist > sphere.radius + 0.01f) continue;
 						now.Add(other);
-						if (dist >= sphere.radius) continue;
+						if (dist >= sphere.radius - 0.001f) continue;
 						Vector3 n;
 						float push;
-						if (dist > 1e-6f) { n = d / dist; push = sphere.radius - dist; }
+						if (dist > 1e-6f) { n = d / dist; push = sphere.radius - 0.001f - dist; }
 						else
 						{
 							float[] depth = { c.x - b.min.x, b.max.x - c.x, c.y - b.min.y, b.max.y - c.y, c.z - b.min.z, b.max.z - c.z };
 							int i = Array.IndexOf(depth, depth.Min());
 							Vector3[] dirs = { new Vector3(-1, 0, 0), new Vector3(1, 0, 0), new Vector3(0, -1, 0), new Vector3(0, 1, 0), new Vector3(0, 0, -1), new Vector3(0, 0, 1) };
 							n = dirs[i];
-							push = depth[i] + sphere.radius;
+							push = depth[i] + sphere.radius - 0.001f;
 						}
 						p = p + n * push;
 						float into = Vector3.Dot(rb.velocity, n);

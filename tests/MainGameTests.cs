@@ -17,9 +17,9 @@ public class MainGameTests : GameTest
 		Control.energyBar.rectTransform.sizeDelta = new Vector2(23.5f, energy);
 	}
 
-	static void Place(GameObject prefab, float y, float z)
+	static GameObject Place(GameObject prefab, float y, float z)
 	{
-		Object.Instantiate(prefab, new Vector3(Ball.x, y, z), Quaternion.identity);
+		return Object.Instantiate(prefab, new Vector3(Ball.x, y, z), Quaternion.identity);
 	}
 
 	[Fact]
@@ -112,6 +112,11 @@ public class MainGameTests : GameTest
 
 		Play("click Restart", "run 0.3");
 		Assert.False(GameControl.gameOver);
+		float bombZ = Ball.z + 2;
+		GameObject bomb = Place(Find<CreateECube>().eCubeBomb, 0.6f, bombZ);
+		Play("run 1");
+		Assert.DoesNotContain(bomb, Engine.Objects);
+		Assert.True(Ball.z > bombZ);
 		Place(Find<CreatePits>().pit, 0.01f, Ball.z + 1.5f);
 		Play("run 3");
 		Assert.True(GameControl.fellDown);
