@@ -131,13 +131,12 @@ void Update(){
 	}
 	
 	/// <summary>
-	/// A missing "name" key throws here, and then canLogOutName stays false until the panel is
-	/// enabled again.
+	/// A reply without a "name", such as an error, is retried like a connection problem.
 	/// </summary>
 	void GetName(IGraphResult result)
 		{
 
-		if (result.ResultDictionary != null) {
+		if (result.ResultDictionary != null && result.ResultDictionary.ContainsKey ("name")) {
 			message.gameObject.SetActive(false);
 			profName.text = result.ResultDictionary ["name"].ToString ();
 			canLogOutName=true;
@@ -233,10 +232,10 @@ void Update(){
 	}
 
 	/// <summary>
-	/// Only Cancelled is checked, so an error result is still shown as "Score Submitted".
+	/// A cancelled or failed post is shown as "Failed to submit score!".
 	/// </summary>
 	void SubmitScore(IGraphResult result){
-		if (result.Cancelled == true) {
+		if (result.Cancelled == true || result.Error != null) {
 			message.text="Failed to submit score!";
 			StartCoroutine ("DisplayMessgae");
 		}else{
@@ -288,8 +287,8 @@ void Update(){
 	/// response lists them, starting at 1.
 	/// </summary>
 	void GetScore(IGraphResult result){
-		if(result.RawResult!=null){
-			Dictionary<string, object>rd=Json.Deserialize(result.RawResult) as Dictionary<string, object>;
+		Dictionary<string, object>rd=result.RawResult!=null?Json.Deserialize(result.RawResult) as Dictionary<string, object>:null;
+		if(rd!=null && rd.ContainsKey("data")){
 			List<object>scoresList=(List<object>)(rd["data"]);
 			// Old rows are removed first, so repeated fetches do not stack up in the list.
 			foreach(Transform child in ScoreScrollPanel.transform){//to destroy already instantiated prefabs
@@ -447,15 +446,17 @@ void Update(){
 	}
 
 	/// <summary>
-	/// Waits a frame so the leaderboard is drawn, then posts the screen to the user's photos.
+	/// Waits for the end of the frame so the leaderboard is drawn, then posts the screen to the
+	/// user's photos.
 	/// </summary>
 	IEnumerator ShareImageShot(){
-		yield return null;
+		yield return new WaitForEndOfFrame();
 		Texture2D sh= new Texture2D(Screen.width,Screen.height, TextureFormat.RGB24,true);
 		sh.ReadPixels(new Rect(0,0,Screen.width,Screen.height),0,0);
 		sh.Apply();
 		WWWForm form = new WWWForm();
 		form.AddBinaryData("image", sh.EncodeToPNG(), "LeaderBoards.png");
+		Destroy(sh);
 		FB.API ("/me/photos", HttpMethod.POST, ImageShareCallback, form);
 	}
 
@@ -474,15 +475,16 @@ void Update(){
 	}
 
 	/// <summary>
-	/// The wait of one frame lets the current frame finish drawing, so ReadPixels captures the
+	/// Waiting for the end of the frame lets it finish drawing, so ReadPixels captures the
 	/// visible leaderboard.
 	/// </summary>
 	IEnumerator SharingActivityProcess(){
-		yield return null;
+		yield return new WaitForEndOfFrame();
 		Texture2D sh= new Texture2D(Screen.width,Screen.height, TextureFormat.RGB24,true);
 		sh.ReadPixels(new Rect(0,0,Screen.width,Screen.height),0,0);
 		sh.Apply();
 		byte[] img=sh.EncodeToPNG();
+		Destroy(sh);
 		try{
 			// The timestamp down to milliseconds gives each screenshot its own file name, so
 			// earlier captures are not overwritten.

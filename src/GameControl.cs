@@ -990,14 +990,15 @@ public class GameControl : MonoBehaviour {
 
     IEnumerator SharingActivityProcess()
     {
-        // Waiting one frame lets the screen redraw before its pixels are read.
-        yield return null;
+        // Waiting for the end of the frame lets the screen redraw before its pixels are read.
+        yield return new WaitForEndOfFrame();
 
         Texture2D ss = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
         ss.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         ss.Apply();
 
         byte[] bytes = ss.EncodeToPNG();
+        Destroy(ss);
 
         try
         {
@@ -1075,6 +1076,13 @@ public class GameControl : MonoBehaviour {
         }
 
         yield return null;
+    }
+
+    void OnDestroy()
+    {
+        // Each scene load makes a new ad, so the old one is released with the scene.
+        if (this.interstitial != null)
+            this.interstitial.Destroy();
     }
 
     public void SuperBallActivate()

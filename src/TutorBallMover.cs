@@ -68,7 +68,7 @@ public class TutorBallMover : MonoBehaviour {
 				}
 			} else {
 					v = 0.0f;//else set to 0
-					touched = false; //and set detection to false
+					touched = Input.touchCount > 0; //a held touch stays detected until it is lifted
 					if (isGrounded()){ //check if on ground
 						jumping = false; // then jumping is done
 					}

@@ -128,6 +128,8 @@ namespace Facebook.Unity
 			} else {
 				result.Error = "Unsupported request: " + method + " " + query;
 			}
+			if (result.Error != null)
+				result.RawResult = JsonSerializer.Serialize(new { error = new { message = result.Error } });
 			if (result.RawResult != null)
 				result.ResultDictionary = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
 			if (callback != null)

@@ -33,6 +33,11 @@ namespace GoogleMobileAds.Api
 			return loaded;
 		}
 
+		public void Destroy()
+		{
+			loaded = false;
+		}
+
 		public void Show()
 		{
 			if (loaded)

@@ -173,6 +173,12 @@ namespace UnityEngine
 		internal IEnumerator routine;
 		internal int resumeFrame;
 		internal float resumeTime = -1;
+		internal bool endOfFrame;
+	}
+
+	/// <summary>Resumes after the frame is drawn, where ReadPixels may read the screen.</summary>
+	public class WaitForEndOfFrame
+	{
 	}
 
 	public class WaitForSeconds
@@ -284,6 +290,7 @@ namespace UnityEngine
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static bool building;
 		internal static int frame;
+		internal static bool drawn;
 		internal static string pendingLoad;
 		static float fixedTime;
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -299,9 +306,10 @@ namespace UnityEngine
 
 		public static GameObject Prefab(GameObject template) { template.template = true; return template; }
 
-		/// <summary>Replaces the current scene with the registered one, then wakes it in creation order.</summary>
+		/// <summary>Replaces the current scene (sending it OnDestroy) with the registered one, then wakes it in creation order.</summary>
 		public static void Load(string sceneName)
 		{
+			Send("OnDestroy");
 			foreach (GameObject go in objects) go.destroyed = true;
 			objects.Clear();
 			coroutines.Clear();
@@ -349,9 +357,13 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToList())
 			{
 				if (!coroutines.Contains(c)) continue;
-				if (c.resumeTime >= 0 ? Time.time >= c.resumeTime - 1e-5f : frame >= c.resumeFrame) Step(c);
+				if (!c.endOfFrame && (c.resumeTime >= 0 ? Time.time >= c.resumeTime - 1e-5f : frame >= c.resumeFrame)) Step(c);
 			}
 			Send("LateUpdate");
+			drawn = true;
+			foreach (Coroutine c in coroutines.ToList())
+				if (c.endOfFrame && coroutines.Contains(c)) Step(c);
+			drawn = false;
 			foreach (Object o in destroyQueue.ToList()) Remove(o);
 			destroyQueue.Clear();
 			Input.EndFrame();
@@ -369,6 +381,7 @@ namespace UnityEngine
 			if (!more) { coroutines.Remove(c); return; }
 			WaitForSeconds w = c.routine.Current as WaitForSeconds;
 			c.resumeTime = w != null ? Time.time + w.seconds : -1;
+			c.endOfFrame = c.routine.Current is WaitForEndOfFrame;
 			c.resumeFrame = frame + 1;
 		}
 
@@ -377,9 +390,9 @@ namespace UnityEngine
 			GameObject go = o as GameObject;
 			if (go == null)
 			{
-				Component c = (Component)o;
-				c.destroyed = true;
-				c.gameObject.components.Remove(c);
+				o.destroyed = true;
+				Component c = o as Component;
+				if (c != null) c.gameObject.components.Remove(c);
 				return;
 			}
 			if (go.destroyed) return;

@@ -123,7 +123,12 @@ namespace UnityEngine
 			pixels = new byte[width * height * 3];
 		}
 
-		public void ReadPixels(Rect source, int destX, int destY) { Array.Clear(pixels, 0, pixels.Length); }
+		/// <summary>The screen can be read only once the frame is drawn (after WaitForEndOfFrame).</summary>
+		public void ReadPixels(Rect source, int destX, int destY)
+		{
+			if (!Engine.drawn) throw new UnityException("ReadPixels was called to read pixels from system frame buffer, while not inside drawing frame.");
+			Array.Clear(pixels, 0, pixels.Length);
+		}
 		public void Apply() { }
 
 		/// <summary>A real PNG (8-bit RGB) of the texture's pixels.</summary>
