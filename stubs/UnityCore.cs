@@ -173,7 +173,6 @@ namespace UnityEngine
 		internal IEnumerator routine;
 		internal int resumeFrame;
 		internal float resumeTime = -1;
-		internal bool endOfFrame;
 	}
 
 	/// <summary>Resumes after the frame is drawn, where ReadPixels may read the screen.</summary>
@@ -357,12 +356,12 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToList())
 			{
 				if (!coroutines.Contains(c)) continue;
-				if (!c.endOfFrame && (c.resumeTime >= 0 ? Time.time >= c.resumeTime - 1e-5f : frame >= c.resumeFrame)) Step(c);
+				if (!(c.routine.Current is WaitForEndOfFrame) && (c.resumeTime >= 0 ? Time.time >= c.resumeTime - 1e-5f : frame >= c.resumeFrame)) Step(c);
 			}
 			Send("LateUpdate");
 			drawn = true;
 			foreach (Coroutine c in coroutines.ToList())
-				if (c.endOfFrame && coroutines.Contains(c)) Step(c);
+				if (c.routine.Current is WaitForEndOfFrame && coroutines.Contains(c)) Step(c);
 			drawn = false;
 			foreach (Object o in destroyQueue.ToList()) Remove(o);
 			destroyQueue.Clear();
@@ -381,7 +380,6 @@ namespace UnityEngine
 			if (!more) { coroutines.Remove(c); return; }
 			WaitForSeconds w = c.routine.Current as WaitForSeconds;
 			c.resumeTime = w != null ? Time.time + w.seconds : -1;
-			c.endOfFrame = c.routine.Current is WaitForEndOfFrame;
 			c.resumeFrame = frame + 1;
 		}
 
