@@ -69,7 +69,7 @@ public class CreateBlueLand : MonoBehaviour {
 
             if (matchFound == false)
             {
-                GameObject clone = (GameObject)(Instantiate(blueLand, newCoord, Quaternion.identity));
+                GameObject clone = Instantiate(blueLand, newCoord, Quaternion.identity);
                 clone.transform.parent = gameObject.transform;
                 clone.transform.localPosition = newCoord;
                 created++;

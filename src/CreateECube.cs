@@ -72,45 +72,45 @@ public class CreateECube : MonoBehaviour {
                 {
                     if(random < 170)
                     {
-                        clone = (GameObject)(Instantiate(eCubeSmall, newCoord, Quaternion.identity));
+                        clone = Instantiate(eCubeSmall, newCoord, Quaternion.identity);
                     }
                     else if (random >= 170 && random < 190)
                     {
-                        clone = (GameObject)(Instantiate(eCubeGun, newCoord, Quaternion.identity));
+                        clone = Instantiate(eCubeGun, newCoord, Quaternion.identity);
                     }
                     else
                     {
-                        clone = (GameObject)(Instantiate(eCubeBomb, newCoord, Quaternion.identity));
+                        clone = Instantiate(eCubeBomb, newCoord, Quaternion.identity);
                     }
                 }
                 else if(GameControl.mode == GameControl.Mode.medium)
                 {
                     if (random < 150)
                     {
-                        clone = (GameObject)(Instantiate(eCubeSmall, newCoord, Quaternion.identity));
+                        clone = Instantiate(eCubeSmall, newCoord, Quaternion.identity);
                     }
                     else if (random >= 150 && random < 185)
                     {
-                        clone = (GameObject)(Instantiate(eCubeGun, newCoord, Quaternion.identity));
+                        clone = Instantiate(eCubeGun, newCoord, Quaternion.identity);
                     }
                     else
                     {
-                        clone = (GameObject)(Instantiate(eCubeBomb, newCoord, Quaternion.identity));
+                        clone = Instantiate(eCubeBomb, newCoord, Quaternion.identity);
                     }
                 }
                 else
                 {
                     if (random < 120)
                     {
-                        clone = (GameObject)(Instantiate(eCubeSmall, newCoord, Quaternion.identity));
+                        clone = Instantiate(eCubeSmall, newCoord, Quaternion.identity);
                     }
                     else if (random >= 120 && random < 170)
                     {
-                        clone = (GameObject)(Instantiate(eCubeGun, newCoord, Quaternion.identity));
+                        clone = Instantiate(eCubeGun, newCoord, Quaternion.identity);
                     }
                     else
                     {
-                        clone = (GameObject)(Instantiate(eCubeBomb, newCoord, Quaternion.identity));
+                        clone = Instantiate(eCubeBomb, newCoord, Quaternion.identity);
                     }
                 }
 

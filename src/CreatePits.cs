@@ -62,7 +62,7 @@ public class CreatePits : MonoBehaviour {
 
             if (matchFound == false)
             {
-                GameObject clone = (GameObject)(Instantiate(pit, newCoord, Quaternion.identity));
+                GameObject clone = Instantiate(pit, newCoord, Quaternion.identity);
                 clone.transform.parent = gameObject.transform;
                 clone.transform.localPosition = newCoord;
                 created++;

@@ -63,7 +63,7 @@ public class CreateRedLand : MonoBehaviour {
             
             if(matchFound == false)
             {
-                GameObject clone = (GameObject)(Instantiate(redLand, newCoord, Quaternion.identity));
+                GameObject clone = Instantiate(redLand, newCoord, Quaternion.identity);
                 clone.transform.parent = gameObject.transform;
                 clone.transform.localPosition = newCoord;
                 created++;

@@ -39,8 +39,7 @@ public class CubeGunCollision : MonoBehaviour {
 					collided = true;
 					gameControl.CubeGunDamage ();
 					gameControl.ShakeCamera (0.1f, 0.1f);
-					GameObject effect;
-					effect = (GameObject)Instantiate (explosion, transform.position, explosion.transform.rotation);
+					Instantiate (explosion, transform.position, explosion.transform.rotation);
 					Destroy (this.gameObject);
 				}
 

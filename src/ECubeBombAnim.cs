@@ -85,8 +85,7 @@ public class ECubeBombAnim : MonoBehaviour
 			}
 		}
 
-		GameObject effect;
-		effect = (GameObject)Instantiate (explosion, transform.position, explosion.transform.rotation);
+		Instantiate (explosion, transform.position, explosion.transform.rotation);
 		Destroy (this.gameObject);
 	}
 

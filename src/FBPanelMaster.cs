@@ -213,14 +213,13 @@ void Update(){
 		string hs = "0";
 		// "-" means no high score yet, and it is sent as 0.
 		if (StartControl.previousHS != "-") {
-			hs=StartControl.previousHS.ToString ();			
+			hs=StartControl.previousHS;			
 		}
 		// XP above 999 adds a fourth digit, which GetScore then reads back as part of the high
 		// score.
 		string xp=MissionInit.myXP.ToString("000");
-		string ss = hs + xp;
 		
-		score ["score"] = ss.ToString (); 
+		score ["score"] = hs + xp; 
 		FB.API ("/me/scores", HttpMethod.POST, SubmitScore, score);
 	}
 	
@@ -298,7 +297,7 @@ void Update(){
 			foreach(object score in scoresList){
 				var entry=(Dictionary<string,object>)score;
 				var user=(Dictionary<string,object>)entry["user"];
-				GameObject newbody = (GameObject)Instantiate (ScorePanelPrefab);
+				GameObject newbody = Instantiate (ScorePanelPrefab);
 				newbody.transform.SetParent (ScoreScrollPanel.transform, false);
 				Text sScore=newbody.transform.Find("SScore").GetComponent<Text>();
 				Text sName=newbody.transform.Find("SName").GetComponent<Text>();
@@ -500,14 +499,13 @@ void Update(){
 			intentObject.Call<AndroidJavaObject>("putExtra",intentClass.GetStatic<string>("EXTRA_SUBJECT"), "Ball O Ball");
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "My Leaderboards");
 			AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-			AndroidJavaClass fileObject = new AndroidJavaClass("java.io.File");
 			AndroidJavaObject fileInstance = new AndroidJavaObject("java.io.File",destination);
 			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("fromFile",fileInstance);
-			bool f= fileInstance.Call<bool>("exists");
-			Debug.Log("File exist : " + f);
+			bool fileExist= fileInstance.Call<bool>("exists");
+			Debug.Log("File exist : " + fileExist);
 			// The image is attached only when the file exists. Otherwise the share sheet opens
 			// with just the subject and text.
-			if(f)
+			if(fileExist)
 			{
 				intentObject.Call<AndroidJavaObject>("putExtra",intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 			}

@@ -26,16 +26,15 @@ public class FenceBulletControl : MonoBehaviour
         }
         
 
-        GameObject bullet;
         // The bullet is parented to the turret so it moves with it.
-        bullet = Instantiate(_bullet, transform.position, _bullet.transform.rotation) as GameObject;
+        GameObject bullet = Instantiate(_bullet, transform.position, _bullet.transform.rotation);
         bullet.transform.parent = this.transform;
         // Aimed once at spawn; it does not track the player afterward.
         bullet.transform.LookAt(player.position);
          yield return new WaitForSeconds(2);
          // The glow switches off as the shot ends, after a two second life.
          glower.SetActive(false);
-        Destroy(bullet.gameObject); 
+        Destroy(bullet); 
 
     }
 

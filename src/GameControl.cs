@@ -92,7 +92,7 @@ public class GameControl : MonoBehaviour {
 			// panel always frames the full bar.
 			energyHeight = 550f;
 			Vector2 tempPos = new Vector2 (309f, 28.299988f);
-			Vector2 tempSize = new Vector2 (24f, 550f);
+			Vector2 tempSize = new Vector2 (24f, energyHeight);
 			energyBar.rectTransform.sizeDelta = tempSize;
 			energyBar.rectTransform.localPosition  = tempPos;
 			energyBarPanel.sizeDelta = tempSize;
@@ -101,7 +101,7 @@ public class GameControl : MonoBehaviour {
 		else{
 			energyHeight = 456.73f;
 			Vector2 tempPos = new Vector2 (309f, 116.27002f);
-			Vector2 tempSize = new Vector2 (24f, 456.73f);
+			Vector2 tempSize = new Vector2 (24f, energyHeight);
 			energyBar.rectTransform.sizeDelta = tempSize;
 			energyBar.rectTransform.localPosition  = tempPos;
 			energyBarPanel.sizeDelta = tempSize;
@@ -1000,42 +1000,35 @@ public class GameControl : MonoBehaviour {
         byte[] bytes = ss.EncodeToPNG();
         Destroy(ss);
 
-        try
-        {
-            // The millisecond timestamp gives each capture its own file name, so an earlier
-            // screenshot is not overwritten.
-            string fileName = "MyScore_" + System.DateTime.Now.ToString("yyyyMMddHHmmssfff");
-            string path = System.IO.Path.Combine(Application.persistentDataPath, fileName);
-            System.IO.File.WriteAllBytes(path, bytes);
-            AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
-            AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
+        // The millisecond timestamp gives each capture its own file name, so an earlier
+        // screenshot is not overwritten.
+        string fileName = "MyScore_" + System.DateTime.Now.ToString("yyyyMMddHHmmssfff");
+        string path = System.IO.Path.Combine(Application.persistentDataPath, fileName);
+        System.IO.File.WriteAllBytes(path, bytes);
+        AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
+        AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
 
-            intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
-            intentObject.Call<AndroidJavaObject>("setType", "image/*");
-            intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "Ball O Ball");
-            intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "My Score");
+        intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+        intentObject.Call<AndroidJavaObject>("setType", "image/*");
+        intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "Ball O Ball");
+        intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "My Score");
 
-            AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-            AndroidJavaClass fileClass = new AndroidJavaClass("java.io.File");
-            AndroidJavaObject fileObject = new AndroidJavaObject("java.io.File", path);
-            AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("fromFile", fileObject);
+        AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
+        AndroidJavaObject fileObject = new AndroidJavaObject("java.io.File", path);
+        AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("fromFile", fileObject);
 
-            bool fileExist = fileObject.Call<bool>("exists");
-            Debug.Log("File exist : " + fileExist);
+        bool fileExist = fileObject.Call<bool>("exists");
+        Debug.Log("File exist : " + fileExist);
 
-            // The image is attached only if the file exists. Otherwise only the subject and text
-            // are shared.
-            if (fileExist)
-                intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
+        // The image is attached only if the file exists. Otherwise only the subject and text
+        // are shared.
+        if (fileExist)
+            intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 
-            AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaObject chooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, "Share Via");
-            currentActivity.Call("startActivity", chooser);
-        }
-        finally
-        {
-        }
+        AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject chooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, "Share Via");
+        currentActivity.Call("startActivity", chooser);
     }
 
     IEnumerator RequestInterstitial()

@@ -49,8 +49,8 @@ void OnEnable(){
 		}
 				// Once the balance is positive, setAsBought runs a single time. After that the
 				// power flag skips the check.
-				int l=StoreInventory.GetItemBalance("super_power_id");
-				if(l>0){
+				int balance=StoreInventory.GetItemBalance("super_power_id");
+				if(balance>0){
 					power=true;
 					startControl.setAsBought();				
 				}

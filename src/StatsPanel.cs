@@ -152,7 +152,7 @@ public class StatsPanel : MonoBehaviour {
 		// Zero games is excluded to avoid dividing by zero. Integer division truncates: 1050
 		// points over 4 games shows 262.
 		if (gamesI != -1 && gamesI != 0 && pointsI != -1) {
-			avgScore.text = ((pointsI) / (gamesI)).ToString ();
+			avgScore.text = (pointsI / gamesI).ToString ();
 		} else {
 			avgScore.text = "-";
 		}
