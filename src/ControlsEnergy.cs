@@ -164,7 +164,7 @@ public class ControlsEnergy : MonoBehaviour {
 					player.position = pos;
 					// A second later the last-landed zone is forgotten, so the same red zone
 					// scores again on the next run.
-					StartCoroutine("SerPreviousLand");
+					StartCoroutine("SetPreviousLand");
 					
 				}
 
@@ -172,7 +172,7 @@ public class ControlsEnergy : MonoBehaviour {
 		}
 	}
 
-	IEnumerator SerPreviousLand () {
+	IEnumerator SetPreviousLand () {
 		yield return new WaitForSeconds(1);
 		player.GetComponent<TutorBallMover> ().SetPrevLanded ();
 		

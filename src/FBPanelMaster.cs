@@ -227,7 +227,7 @@ void Update(){
 	void StopSubmitScore(){
 		message.text="failed...";
 		message.gameObject.SetActive(true);
-		StartCoroutine ("DisplayMessgae");
+		StartCoroutine ("DisplayMessage");
 	}
 
 	/// <summary>
@@ -236,16 +236,16 @@ void Update(){
 	void SubmitScore(IGraphResult result){
 		if (result.Cancelled == true || result.Error != null) {
 			message.text="Failed to submit score!";
-			StartCoroutine ("DisplayMessgae");
+			StartCoroutine ("DisplayMessage");
 		}else{
 			message.text="Score Submitted";
-			StartCoroutine ("DisplayMessgae");
+			StartCoroutine ("DisplayMessage");
 		}
 		canLogOutSetScore = true;
 		isSetprocessing = false;
 	}
 
-	IEnumerator DisplayMessgae()
+	IEnumerator DisplayMessage()
 	{
 		if (!gameObject.activeSelf) {
 			yield break;
@@ -347,12 +347,12 @@ void Update(){
 				);//for photo
 			 UnityEngine.Debug.Log ("User Name: "+user["name"].ToString()+ " score: "+entry["score"]);
 			}
-			StartCoroutine("DisplayMessgae");
+			StartCoroutine("DisplayMessage");
 		}
 
 		else{
 			message.text="Failed to get leaderboards!";
-			StartCoroutine("DisplayMessgae");
+			StartCoroutine("DisplayMessage");
 		}
 		isGetprocessing = false;
 		canLogOutGetScore = true;
@@ -439,7 +439,7 @@ void Update(){
 		} else {
 			message.text="Sharing failed..try again!";
 		}
-		StartCoroutine("DisplayMessgae");
+		StartCoroutine("DisplayMessage");
 		isSharingprocessing = false;
 		canLogOutSharing = true;
 	}
